@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class dntDestroyed : MonoBehaviour {
+	void Awake () {
+	    DontDestroyOnLoad(transform.gameObject);
+	}
+}
