@@ -155,6 +155,7 @@ public class levelControl : MonoBehaviour {
             {
                 Debug.Log("Var");
             }
+            GameObject.Find("DontDestroySound").GetComponent<AudioSource>().mute = PlayerPrefs.GetInt("MUSIC", 0) != 0;
         }
         catch
         { 

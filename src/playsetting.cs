@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// In-level settings panel: steering size, control choices and car paint colour.
+/// In-level settings panel: steering size, control choices, sound effects, music and car paint colour.
 /// </summary>
 public class playsetting : MonoBehaviour
 {
@@ -47,6 +47,10 @@ public class playsetting : MonoBehaviour
 		this.controlStyle.value = this.controlStyle.items[savedIndex];
 		savedIndex = PlayerPrefs.GetInt("CONTROL", 0);
 		this.controlSelect.value = this.controlSelect.items[savedIndex];
+		savedIndex = PlayerPrefs.GetInt("SFX", 0);
+		this.sfx.value = this.sfx.items[savedIndex];
+		savedIndex = PlayerPrefs.GetInt("MUSIC", 0);
+		this.music.value = this.music.items[savedIndex];
 		savedIndex = PlayerPrefs.GetInt("WSIZE", 2);
 		if (savedIndex == 1)
 		{
@@ -132,10 +136,44 @@ public class playsetting : MonoBehaviour
 
 	public void SelectSFX()
 	{
+		int i = 0;
+		int count = this.sfx.items.Count;
+		while (i != count)
+		{
+			if (this.sfx.items[i] == this.sfx.value)
+			{
+				PlayerPrefs.SetInt("SFX", i);
+				if (i == 0)
+				{
+					this.LevelManager.SfxON();
+				}
+				else
+				{
+					this.LevelManager.SfxOFF();
+				}
+				break;
+			}
+			i++;
+		}
 	}
 
+	/// <summary>
+	/// Saves the choice and mutes the kept DontDestroySound object for any index but 0.
+	/// </summary>
 	public void SelectMUSIC()
 	{
+		int i = 0;
+		int count = this.music.items.Count;
+		while (i != count)
+		{
+			if (this.music.items[i] == this.music.value)
+			{
+				PlayerPrefs.SetInt("MUSIC", i);
+				GameObject.Find("DontDestroySound").GetComponent<AudioSource>().mute = i != 0;
+				break;
+			}
+			i++;
+		}
 	}
 
 	/// <summary>
