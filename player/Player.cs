@@ -89,7 +89,7 @@ public static class Player
 		}
 	}
 
-	/// <summary>A number, true/false, r,g,b[,a], an object's name, or text.</summary>
+	/// <summary>A whole number, true/false, r,g,b[,a], an object's name, or text.</summary>
 	static object Arg(string s)
 	{
 		string[] c = s.Split(',');
@@ -100,10 +100,6 @@ public static class Player
 		if (int.TryParse(s, out int i))
 		{
 			return i;
-		}
-		if (float.TryParse(s, out float f))
-		{
-			return f;
 		}
 		if (bool.TryParse(s, out bool b))
 		{
