@@ -28,7 +28,7 @@ public class levelControl : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetKeyUp(KeyCode.Escape))
+        if (Input.GetKeyUp(KeyCode.Escape) && crash == false && success == false)
         {
             if (GUI_setting.activeSelf == true)
             {

@@ -34,10 +34,12 @@ public class LevelTests
 	[Fact]
 	public void CrashShowsThePanelAndBlinksTheObject()
 	{
-		string output = Play.Run("", Start + "call LevelManager _OnCrash obstacle1; show crash; show obstacle1; wait 0.35; show obstacle1");
+		string output = Play.Run("", Start + "call LevelManager _OnCrash obstacle1; show crash; show obstacle1; wait 0.35; show obstacle1; key Escape; key Escape; show pause; show playscreen");
 		Assert.Contains("active=True", Play.Shown(output, "crash"));
 		Assert.Contains("material=blink", Play.Shown(output, "obstacle1"));
 		Assert.Contains("material=obstacle", Play.Shown(output, "obstacle1", 1));
+		Assert.Contains("active=False", Play.Shown(output, "pause"));
+		Assert.Contains("active=False", Play.Shown(output, "playscreen"));
 	}
 
 	[Fact]
