@@ -183,6 +183,7 @@ public class mainmenu : MonoBehaviour
 		this.settingPanel.GetComponent<TweenAlpha>().Play(true);
 		this.settingPanel.SetActive(true);
 		this.openPanels = mainmenu.OpenPanels.SETTING;
+		base.CancelInvoke("InvokeCloseSetting");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
 		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervalmainsetting" });
 	}
@@ -214,6 +215,7 @@ public class mainmenu : MonoBehaviour
 		this.infoPanel.GetComponent<TweenAlpha>().Play(true);
 		this.infoPanel.SetActive(true);
 		this.openPanels = mainmenu.OpenPanels.INFO;
+		base.CancelInvoke("InvokeCloseInfo");
 	}
 
 	public void Click_CloseInfo()
@@ -244,6 +246,7 @@ public class mainmenu : MonoBehaviour
 		this.levelSelectPanel.GetComponent<TweenAlpha>().Play(true);
 		this.levelSelectPanel.SetActive(true);
 		this.openPanels = mainmenu.OpenPanels.LEVEL_SELECT;
+		base.CancelInvoke("InvokeCloseLevels");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
 		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervallevelselect" });
 	}
