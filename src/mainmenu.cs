@@ -49,7 +49,7 @@ public class mainmenu : MonoBehaviour
 	/// Drives the Escape handling in Update, so every open and close method must keep it in step
 	/// with the visible panel.
 	/// </summary>
-	private mainmenu.OpenPanels openPanels;
+	private OpenPanels openPanels;
 
 	public static mainmenu Instance;
 
@@ -153,19 +153,19 @@ public class mainmenu : MonoBehaviour
 			// visible.
 			switch (this.openPanels)
 			{
-			case mainmenu.OpenPanels.MAIN:
+			case OpenPanels.MAIN:
 				this.clicExit();
 				break;
-			case mainmenu.OpenPanels.SETTING:
+			case OpenPanels.SETTING:
 				this.Click_CloseSetting();
 				break;
-			case mainmenu.OpenPanels.LEVEL_SELECT:
+			case OpenPanels.LEVEL_SELECT:
 				this.Click_CloseLevelSelect();
 				break;
-			case mainmenu.OpenPanels.INFO:
+			case OpenPanels.INFO:
 				this.Click_CloseInfo();
 				break;
-			case mainmenu.OpenPanels.EXIT_PANEL:
+			case OpenPanels.EXIT_PANEL:
 				Debug.Log("Enteresan");
 				break;
 			}
@@ -182,7 +182,7 @@ public class mainmenu : MonoBehaviour
 		this.settingPanel.GetComponent<TweenAlpha>().ResetToBeginning();
 		this.settingPanel.GetComponent<TweenAlpha>().Play(true);
 		this.settingPanel.SetActive(true);
-		this.openPanels = mainmenu.OpenPanels.SETTING;
+		this.openPanels = OpenPanels.SETTING;
 		base.CancelInvoke("InvokeCloseSetting");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
 		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervalmainsetting" });
@@ -198,7 +198,7 @@ public class mainmenu : MonoBehaviour
 		// Deactivation waits 0.4 s, just past the 0.3 s fade, so the panel stays visible until the
 		// fade-out ends.
 		base.Invoke("InvokeCloseSetting", 0.4f);
-		this.openPanels = mainmenu.OpenPanels.MAIN;
+		this.openPanels = OpenPanels.MAIN;
 	}
 
 	private void InvokeCloseSetting()
@@ -214,7 +214,7 @@ public class mainmenu : MonoBehaviour
 		this.infoPanel.GetComponent<TweenAlpha>().ResetToBeginning();
 		this.infoPanel.GetComponent<TweenAlpha>().Play(true);
 		this.infoPanel.SetActive(true);
-		this.openPanels = mainmenu.OpenPanels.INFO;
+		this.openPanels = OpenPanels.INFO;
 		base.CancelInvoke("InvokeCloseInfo");
 	}
 
@@ -226,7 +226,7 @@ public class mainmenu : MonoBehaviour
 		this.infoPanel.GetComponent<TweenAlpha>().ResetToBeginning();
 		this.infoPanel.GetComponent<TweenAlpha>().Play(true);
 		base.Invoke("InvokeCloseInfo", 0.4f);
-		this.openPanels = mainmenu.OpenPanels.MAIN;
+		this.openPanels = OpenPanels.MAIN;
 	}
 
 	private void InvokeCloseInfo()
@@ -245,7 +245,7 @@ public class mainmenu : MonoBehaviour
 		this.levelSelectPanel.GetComponent<TweenAlpha>().ResetToBeginning();
 		this.levelSelectPanel.GetComponent<TweenAlpha>().Play(true);
 		this.levelSelectPanel.SetActive(true);
-		this.openPanels = mainmenu.OpenPanels.LEVEL_SELECT;
+		this.openPanels = OpenPanels.LEVEL_SELECT;
 		base.CancelInvoke("InvokeCloseLevels");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
 		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervallevelselect" });
@@ -259,7 +259,7 @@ public class mainmenu : MonoBehaviour
 		this.levelSelectPanel.GetComponent<TweenAlpha>().ResetToBeginning();
 		this.levelSelectPanel.GetComponent<TweenAlpha>().Play(true);
 		base.Invoke("InvokeCloseLevels", 0.4f);
-		this.openPanels = mainmenu.OpenPanels.MAIN;
+		this.openPanels = OpenPanels.MAIN;
 	}
 
 	private void InvokeCloseLevels()
@@ -570,6 +570,6 @@ public class mainmenu : MonoBehaviour
 	/// </summary>
 	public void CloseExitPanel()
 	{
-		this.openPanels = mainmenu.OpenPanels.MAIN;
+		this.openPanels = OpenPanels.MAIN;
 	}
 }

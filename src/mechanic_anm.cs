@@ -14,7 +14,7 @@ public class mechanic_anm : MonoBehaviour
 		mechanic_04
 	}
 
-	public mechanic_anm.anm_type anmType;
+	public anm_type anmType;
 
 	public TweenPosition tp;
 
@@ -32,7 +32,7 @@ public class mechanic_anm : MonoBehaviour
 	{
 		// Type 03 moves on local y between startPos_y and stopPos_y, 1 s per move, turning every 6
 		// s.
-		if (this.anmType == mechanic_anm.anm_type.mechanic_03)
+		if (this.anmType == anm_type.mechanic_03)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(base.transform.localPosition.x, this.startPos_y, base.transform.localPosition.z);
@@ -40,7 +40,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.duration = 1f;
 			base.Invoke("close", 6f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_02)
+		else if (this.anmType == anm_type.mechanic_02)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(0f, 0f, 270f);
@@ -48,7 +48,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tr.duration = 2f;
 			base.Invoke("close", this.closeTime);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_01)
+		else if (this.anmType == anm_type.mechanic_01)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, this.startPos_y);
@@ -56,7 +56,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.duration = 3f;
 			base.Invoke("close", 10f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_04)
+		else if (this.anmType == anm_type.mechanic_04)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(0f, 0f, 31f);
@@ -73,7 +73,7 @@ public class mechanic_anm : MonoBehaviour
 	/// </summary>
 	private void open()
 	{
-		if (this.anmType == mechanic_anm.anm_type.mechanic_03)
+		if (this.anmType == anm_type.mechanic_03)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(this.tp.from.x, this.startPos_y, this.tp.from.z);
@@ -81,7 +81,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.PlayForward();
 			base.Invoke("close", 6f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_02)
+		else if (this.anmType == anm_type.mechanic_02)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(0f, this.tr.from.y, this.tr.from.z);
@@ -89,7 +89,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tr.PlayForward();
 			base.Invoke("close", this.closeTime);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_01)
+		else if (this.anmType == anm_type.mechanic_01)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, this.startPos_y);
@@ -97,7 +97,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.PlayForward();
 			base.Invoke("close", 10f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_04)
+		else if (this.anmType == anm_type.mechanic_04)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(0f, 0f, 31f);
@@ -109,7 +109,7 @@ public class mechanic_anm : MonoBehaviour
 
 	private void close()
 	{
-		if (this.anmType == mechanic_anm.anm_type.mechanic_03)
+		if (this.anmType == anm_type.mechanic_03)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(this.tp.from.x, this.stopPos_y, this.tp.from.z);
@@ -117,7 +117,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.PlayForward();
 			base.Invoke("open", 6f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_02)
+		else if (this.anmType == anm_type.mechanic_02)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(-90f, this.tr.from.y, 270f);
@@ -125,7 +125,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tr.PlayForward();
 			base.Invoke("open", this.openTime);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_01)
+		else if (this.anmType == anm_type.mechanic_01)
 		{
 			this.tp.ResetToBeginning();
 			this.tp.from = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, this.stopPos_y);
@@ -133,7 +133,7 @@ public class mechanic_anm : MonoBehaviour
 			this.tp.PlayForward();
 			base.Invoke("open", 10f);
 		}
-		else if (this.anmType == mechanic_anm.anm_type.mechanic_04)
+		else if (this.anmType == anm_type.mechanic_04)
 		{
 			this.tr.ResetToBeginning();
 			this.tr.from = new Vector3(0f, 0f, 0f);
@@ -148,17 +148,17 @@ public class mechanic_anm : MonoBehaviour
 		// Hitting a car freezes the tween and stops the loop for good; type 04 is not frozen.
 		if (collision.gameObject.tag == "car")
 		{
-			if (this.anmType == mechanic_anm.anm_type.mechanic_03)
+			if (this.anmType == anm_type.mechanic_03)
 			{
 				this.tp.enabled = false;
 				base.CancelInvoke();
 			}
-			else if (this.anmType == mechanic_anm.anm_type.mechanic_02)
+			else if (this.anmType == anm_type.mechanic_02)
 			{
 				this.tr.enabled = false;
 				base.CancelInvoke();
 			}
-			else if (this.anmType == mechanic_anm.anm_type.mechanic_01)
+			else if (this.anmType == anm_type.mechanic_01)
 			{
 				this.tp.enabled = false;
 				base.CancelInvoke();
