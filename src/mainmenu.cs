@@ -185,7 +185,7 @@ public class mainmenu : MonoBehaviour
 		this.openPanels = OpenPanels.SETTING;
 		base.CancelInvoke("InvokeCloseSetting");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
-		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervalmainsetting" });
+		androidJavaClass.CallStatic("showInterstitial", "intervalmainsetting");
 	}
 
 	public void Click_CloseSetting()
@@ -248,7 +248,7 @@ public class mainmenu : MonoBehaviour
 		this.openPanels = OpenPanels.LEVEL_SELECT;
 		base.CancelInvoke("InvokeCloseLevels");
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
-		androidJavaClass.CallStatic("showInterstitial", new object[] { "intervallevelselect" });
+		androidJavaClass.CallStatic("showInterstitial", "intervallevelselect");
 	}
 
 	public void Click_CloseLevelSelect()
@@ -562,7 +562,7 @@ public class mainmenu : MonoBehaviour
 	public void clicExit()
 	{
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
-		androidJavaClass.CallStatic("exitGame", new object[0]);
+		androidJavaClass.CallStatic("exitGame");
 	}
 
 	/// <summary>

@@ -8,12 +8,12 @@ public class serverstatics : MonoBehaviour
 	public void UpdateAds()
 	{
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
-		androidJavaClass.CallStatic("updateAds", new object[0]);
+		androidJavaClass.CallStatic("updateAds");
 	}
 
 	public static void ShowBaby()
 	{
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.crazy.craft.Ads");
-		androidJavaClass.CallStatic("showBaby", new object[0]);
+		androidJavaClass.CallStatic("showBaby");
 	}
 }
