@@ -183,8 +183,8 @@ public class playsetting : MonoBehaviour
 	public void _SetCarColor(Color32 newColor)
 	{
 		this.carBody.SetColor("_Color", newColor);
-		PlayerPrefs.SetInt(this.carBody.name + "_R", (int)newColor.r);
-		PlayerPrefs.SetInt(this.carBody.name + "_G", (int)newColor.g);
-		PlayerPrefs.SetInt(this.carBody.name + "_B", (int)newColor.b);
+		PlayerPrefs.SetInt(this.carBody.name + "_R", newColor.r);
+		PlayerPrefs.SetInt(this.carBody.name + "_G", newColor.g);
+		PlayerPrefs.SetInt(this.carBody.name + "_B", newColor.b);
 	}
 }
