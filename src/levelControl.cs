@@ -14,7 +14,7 @@ public class levelControl : MonoBehaviour {
     [Header("Blink Material")]
     public Material blinkMaterial;
     Material normMaterial;
-    GameObject blickObject;
+    GameObject blinkObject;
 
     bool success = false;
     bool crash = false;
@@ -106,20 +106,20 @@ public class levelControl : MonoBehaviour {
         if (crashObject.GetComponent<Renderer>() != null)
         {
             normMaterial = crashObject.GetComponent<Renderer>().material;
-            blickObject = crashObject;
+            blinkObject = crashObject;
             InvokeBlinkOn();
         }
     }
 
     void InvokeBlinkOn()
     {
-        blickObject.GetComponent<Renderer>().material = blinkMaterial;
+        blinkObject.GetComponent<Renderer>().material = blinkMaterial;
         Invoke("InvokeBlinkOff",0.3f);
     }
 
     void InvokeBlinkOff()
     {
-        blickObject.GetComponent<Renderer>().material = normMaterial;
+        blinkObject.GetComponent<Renderer>().material = normMaterial;
         Invoke("InvokeBlinkOn", 0.4f);
     }
 
