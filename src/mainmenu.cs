@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +88,7 @@ public class mainmenu : MonoBehaviour
 		}
 		if (GameObject.Find("DontDestroySound"))
 		{
-			UnityEngine.Object.Destroy(GameObject.Find("DontDestroySound"));
+			Destroy(GameObject.Find("DontDestroySound"));
 		}
 		// Theme 1 and its first level are always unlocked, on every launch.
 		PlayerPrefs.SetInt("T1", 1);
